@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so it persists across scene loads for the whole run.
+	/// </summary>
+	private static bool objCreated1 = false;
+
+	void Awake ()
+	{
+		if (!objCreated1) {
+			DontDestroyOnLoad (gameObject);
+			objCreated1 = true;
+		} else {
+			// Later copies are destroyed, leaving only the first instance alive.
+			Destroy (this.gameObject);
+		}
+
+	}
+}

@@ -1,0 +1,86 @@
+using UnityEngine;
+
+public class RunCivilian : MonoBehaviour {
+    private GameObject[] target;
+    private UnityEngine.AI.NavMeshAgent nav;
+    private Vector3 s;
+	private int pos;
+	private bool canUpdate;
+	private bool startUpdate;
+	private int nextTarget;
+	private Animator anim;
+	
+    // Use this for initialization
+    void Start() {
+		
+		anim = GetComponent<Animator>();
+		canUpdate = true;
+		startUpdate = false;
+        nav = GetComponent<UnityEngine.AI.NavMeshAgent>();
+        target = GameObject.FindGameObjectsWithTag("CivillionTarget");
+		// Integer Random.Range excludes its max, so the last target is never picked here; no
+		// targets means an index error.
+		pos = UnityEngine.Random.Range(0,target.Length - 1);
+		s = target[pos].transform.position;
+        
+		// Update ignores arrival for the first second; the run starts at 33.5 seconds.
+		Invoke("StartUpdate",1.0f);
+		Invoke ("canRun", 33.5f);
+        
+    }
+	
+	private void canRun()
+	{
+		if(GameObject.Find("Enemy").GetComponent<EnemyBehavior>().isDied == false)
+		{
+		
+			transform.LookAt(s);
+	        nav.destination = s;
+	        nav.speed = 0.17f;
+			anim.SetBool("canRun",true);
+		}
+	}
+	private void StartUpdate()
+	{
+		startUpdate = true;
+	}
+    // Update is called once per frame
+    void Update() {
+		if(startUpdate == true && canUpdate == true && nav.enabled == true)
+		{
+			// Within 0.3 units the agent halts, and checks stay off until changeTargetNow.
+			if(nav.remainingDistance < 0.3)
+			{
+				canUpdate = false;
+				startUpdate = false;
+				nav.speed = 0;
+				nav.Stop(true);
+			}
+		}
+	}
+	private void changeTargetNow()
+	{
+		canUpdate = true;
+		nav.Resume();
+		nav.destination = target[nextTarget].transform.position;
+		Invoke("StartUpdate",2.0f);
+	}
+	private void AssignNewPos()
+	{
+		nextTarget = UnityEngine.Random.Range(0,target.Length - 1);
+		// A repeat pick moves to the next index, wrapping: with 3 targets, pos 1 gives 2.
+		if(pos == nextTarget)
+		{
+			nextTarget = nextTarget + 1;
+			nextTarget = nextTarget % target.Length;
+			pos = nextTarget;
+		}
+		else
+		{
+			if(pos != nextTarget)
+			{
+				pos = nextTarget;
+			}
+		}
+	}
+}
