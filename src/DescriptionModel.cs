@@ -1,6 +1,7 @@
 /// <summary>
 /// Mission text and score fields; recommended values are stored as ints.
 /// </summary>
+[System.Serializable]
 public class DescriptionModel{
 	public string heading;
 	public string desc;

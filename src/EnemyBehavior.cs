@@ -106,7 +106,7 @@ public class EnemyBehavior : MonoBehaviour
         if (canMove)
         {
             Debug.Log("IT SHOULD DIE");
-            Debug.Log(CrossHairAlert.showSlowMotion);
+            Debug.Log(ThreatAlerter.showSlowMotion);
             enemy.tag = "Untagged";
             rootObj.tag = "Untagged";
             rootObj.GetComponent<NavMeshAgent>().speed = 0;

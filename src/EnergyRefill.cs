@@ -11,9 +11,7 @@ public class EnergyRefill : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	// GameObject.Find returns null when the panel is absent, so reading .gameObject on it throws
-	// before this check can run.
-	if(GameObject.Find("RunTimePanelsShow").gameObject != null)
+	if(GameObject.Find("RunTimePanelsShow") != null)
 	{
 		RuntimePanelShow = GameObject.Find("RunTimePanelsShow").gameObject;
 		confirmationPanelInstance = RuntimePanelShow.GetComponent<ConfirmationController>();

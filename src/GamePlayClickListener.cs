@@ -325,9 +325,9 @@ public class GamePlayClickListener : MonoBehaviour
         }
             print("I AM Fire");
         // The gun fires the same way whether or not slow motion is flagged.
-        if (CrossHairAlert.showSlowMotion)
+        if (ThreatAlerter.showSlowMotion)
         {
-            Debug.Log("FIRE CLICK" + CrossHairAlert.showSlowMotion);
+            Debug.Log("FIRE CLICK" + ThreatAlerter.showSlowMotion);
 
             gun.GetComponent<GunHanddle>().Shoot();
         }

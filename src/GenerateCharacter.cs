@@ -8,8 +8,10 @@ public class GenerateCharacter : MonoBehaviour {
     void Start () {
         // Spawns one enemy and one VIP at random markers. Both marker arrays need at least one
         // entry.
-        GameObject e = Instantiate(enemy, enemyPos[Random.Range(0, enemyPos.Length)].transform.position, enemyPos[Random.Range(0, enemyPos.Length)].transform.rotation) as GameObject;
-        GameObject v = Instantiate(vip, vipPos[Random.Range(0, vipPos.Length)].transform.position, vipPos[Random.Range(0, vipPos.Length)].transform.rotation) as GameObject;
+        GameObject ePos = enemyPos[Random.Range(0, enemyPos.Length)];
+        GameObject vPos = vipPos[Random.Range(0, vipPos.Length)];
+        GameObject e = Instantiate(enemy, ePos.transform.position, ePos.transform.rotation) as GameObject;
+        GameObject v = Instantiate(vip, vPos.transform.position, vPos.transform.rotation) as GameObject;
     }
 	// Update is called once per frame
 	void Update () {

@@ -1,0 +1,12 @@
+[System.Serializable]
+public class GunModel
+{
+    public int id;
+    public string name;
+    public int clipSize;
+
+    public int GetGunClipSize()
+    {
+        return clipSize;
+    }
+}
