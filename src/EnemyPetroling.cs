@@ -60,7 +60,7 @@ public class EnemyPetroling : MonoBehaviour
     void mayWalk()
     {
         agent.speed = 0.3f;
-        agent.Stop(false);
+        agent.Resume();
         agent.destination = positionObjects[Random.Range(0, positionObjects.Length)].transform.position;
     }
 

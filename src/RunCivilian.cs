@@ -23,8 +23,7 @@ public class RunCivilian : MonoBehaviour {
 		pos = UnityEngine.Random.Range(0,target.Length - 1);
 		s = target[pos].transform.position;
         
-		// Update ignores arrival for the first second; the run starts at 33.5 seconds.
-		Invoke("StartUpdate",1.0f);
+		// The run starts at 33.5 seconds; Update checks for arrival from a second after that.
 		Invoke ("canRun", 33.5f);
         
     }
@@ -38,6 +37,7 @@ public class RunCivilian : MonoBehaviour {
 	        nav.destination = s;
 	        nav.speed = 0.17f;
 			anim.SetBool("canRun",true);
+			Invoke("StartUpdate",1.0f);
 		}
 	}
 	private void StartUpdate()
