@@ -290,11 +290,15 @@ public class BuildTests : SceneTest
         {
             b = Obj("spin").AddComponent<BasicScoreHandler>();
             b.gameObject.AddComponent<rotate_z>();
+            b.gameObject.AddComponent<UITexture>();
+            b.gameObject.AddComponent<SelectedEnemyImage>();
         });
         float Off(float deg) => Vector3.Distance(Quaternion.Euler(0, 0, deg) * Vector3.up, b.transform.rotation * Vector3.up);
         Run(0.02f);
         Run(0.02f);
         Assert.True(Off(240) < 0.01f);
+        var i = b.GetComponent<SelectedEnemyImage>();
+        Assert.Same(b.GetComponent<UITexture>(), typeof(SelectedEnemyImage).GetField("tex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(i));
         b.missionReward = b.headShoot = b.total = 5;
         b.restAllTemp();
         Assert.True(b.missionReward == 0 && b.headShoot == 0 && b.total == 0);
