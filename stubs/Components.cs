@@ -82,7 +82,7 @@ public static class Physics
     internal static List<BoxCollider> Boxes() => World.comps.OfType<BoxCollider>().Where(b => b.enabled && World.Live(b.gameObject)).ToList();
 
     /// <summary>The nearest box the ray enters; a ray starting inside a box hits it at distance 0.</summary>
-    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo)
     {
         hitInfo = default;
         bool any = false;
@@ -102,7 +102,7 @@ public static class Physics
                 near = Mathf.Max(near, Mathf.Min(t1, t2));
                 far = Mathf.Min(far, Mathf.Max(t1, t2));
             }
-            if (near > far || near > maxDistance || (any && near >= hitInfo.distance)) continue;
+            if (near > far || (any && near >= hitInfo.distance)) continue;
             any = true;
             hitInfo = new RaycastHit { transform = box.transform, point = ray.GetPoint(near), distance = near, collider = box };
         }

@@ -269,9 +269,6 @@ public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 [AttributeUsage(AttributeTargets.Field)]
 public class HideInInspector : Attribute { }
 
-[AttributeUsage(AttributeTargets.Field)]
-public class SerializeField : Attribute { }
-
 public class Object
 {
     string objectName = "";
@@ -323,7 +320,7 @@ public class Object
 
     static GameObject Copy(GameObject source, Dictionary<Object, Object> map, List<Component> made)
     {
-        var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+        var go = new GameObject(source.name) { tag = source.tag };
         go.active = source.active;
         go.transform.localPosition = source.transform.localPosition;
         go.transform.localRotation = source.transform.localRotation;
@@ -416,9 +413,6 @@ public sealed class GameObject : Object
     internal readonly List<Component> comps = new();
     internal bool active = true, asset, keep;
     public string tag = "Untagged";
-    public int layer;
-
-    public GameObject() : this("New Game Object") { }
 
     public GameObject(string name)
     {
@@ -565,8 +559,6 @@ public class MonoBehaviour : Behaviour
 
     public void StopCoroutine(IEnumerator routine) => World.routines.RemoveAll(r => ReferenceEquals(r.owner, this) && r.it == routine);
 
-    public void StopAllCoroutines() => World.routines.RemoveAll(r => ReferenceEquals(r.owner, this));
-
     public static void print(object message) => Debug.Log(message);
 }
 
@@ -638,8 +630,6 @@ public class Transform : Component
     public Vector3 forward => rotation * Vector3.forward;
 
     public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-
-    public void LookAt(Transform target) => LookAt(target.position);
 
     public void LookAt(Vector3 worldPosition)
     {

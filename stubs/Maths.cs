@@ -145,16 +145,14 @@ public struct Quaternion
 
 public static class Mathf
 {
-    public const float PI = MathF.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI, Infinity = float.PositiveInfinity;
+    public const float Deg2Rad = MathF.PI / 180;
 
     public static float Abs(float f) => MathF.Abs(f);
     public static float Sqrt(float f) => MathF.Sqrt(f);
     public static float Sin(float f) => MathF.Sin(f);
     public static float Cos(float f) => MathF.Cos(f);
     public static float Tan(float f) => MathF.Tan(f);
-    public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     public static float Min(float a, float b) => a < b ? a : b;
-    public static int Min(int a, int b) => a < b ? a : b;
     public static float Max(float a, float b) => a > b ? a : b;
     public static int Max(int a, int b) => a > b ? a : b;
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
@@ -174,7 +172,6 @@ public struct Color
     public static Color red => new Color(1, 0, 0);
     public static Color green => new Color(0, 1, 0);
     public static Color white => new Color(1, 1, 1);
-    public static Color black => new Color(0, 0, 0);
 
     public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
     public static bool operator !=(Color x, Color y) => !(x == y);
@@ -190,6 +187,4 @@ public static class Random
 
     /// <summary>An int from min up to, but not including, max (min when the range is empty).</summary>
     public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-
-    public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 }
