@@ -48,7 +48,6 @@ public struct RaycastHit
     public Transform transform;
     public Vector3 point;
     public float distance;
-    public Collider collider;
 }
 
 public class Collider : Component
@@ -104,7 +103,7 @@ public static class Physics
             }
             if (near > far || (any && near >= hitInfo.distance)) continue;
             any = true;
-            hitInfo = new RaycastHit { transform = box.transform, point = ray.GetPoint(near), distance = near, collider = box };
+            hitInfo = new RaycastHit { transform = box.transform, point = ray.GetPoint(near), distance = near };
         }
         return any;
     }
@@ -130,7 +129,6 @@ public class Rigidbody : Component
 
 public class Collision
 {
-    public GameObject gameObject;
 }
 
 public class Renderer : Component

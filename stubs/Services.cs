@@ -17,7 +17,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape, Return
+        F
     }
 
     public static class Input
@@ -94,6 +94,5 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(int sceneBuildIndex) => Application.LoadLevel(sceneBuildIndex);
-        public static void LoadScene(string sceneName) => Application.LoadLevel(sceneName);
     }
 }
