@@ -32,6 +32,11 @@ public class ConfirmationController : MonoBehaviour
         {
             Singleton<StoreManager>.Instance.AddJems(-price);
             EnergyHandler.SetEnergy(8);
+            EnergyUI energyUI = FindObjectOfType<EnergyUI>();
+            if (energyUI != null)
+            {
+                energyUI.PlusOrMinusEnergyLevel();
+            }
         }
         confirmationPanel.SetActive(false);
     }

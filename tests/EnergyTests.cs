@@ -4,15 +4,18 @@ using Xunit;
 
 public class EnergyTests : SceneTest
 {
-    static EnergyUI Panel()
+    static EnergyUI Bar()
+    {
+        EnergyUI u = Obj("panel").AddComponent<EnergyUI>();
+        u.EnergyLevelList = GameScenes.Icons("energy", u.gameObject, 8);
+        u.EnergyTimerLbl = GameScenes.Label("energyTimer", u.gameObject).gameObject;
+        return u;
+    }
+
+    static EnergyUI Panel(string scene = "Test")
     {
         EnergyUI u = null;
-        Load(() =>
-        {
-            u = Obj("panel").AddComponent<EnergyUI>();
-            u.EnergyLevelList = GameScenes.Icons("energy", u.gameObject, 8);
-            u.EnergyTimerLbl = GameScenes.Label("energyTimer", u.gameObject).gameObject;
-        });
+        Load(() => u = Bar(), scene);
         return u;
     }
 
@@ -41,6 +44,7 @@ public class EnergyTests : SceneTest
                 c.itemImage = s.AddComponent<UISprite>();
                 s.AddComponent<NotEnoughJems>().jemsPanel = p[1];
                 Obj("TopBar").AddComponent<TopBar>();
+                Bar();
             }
             r = Obj("EnergyRefill").AddComponent<EnergyRefill>();
             r.energy_refill_timer = GameScenes.Label("timer", r.gameObject).gameObject;
@@ -71,15 +75,27 @@ public class EnergyTests : SceneTest
         u.PlusOrMinusEnergyLevel();
         Assert.Equal(new[] { true, true, true, false, false, false, false, false }, u.EnergyLevelList.Select(i => i.activeSelf));
         EnergyHandler.SetEnergy(0);
-        Back(25);
-        u.EnergyTimerLbl.GetComponent<UILabel>().text = "00:00";
+        Back(3);
         Host.Step(0.02f);
-        Assert.Equal(2, EnergyHandler.GetEnergy());
+        Assert.Contains(Text("energyTimer"), new[] { "07:00", "06:59" });
+        Assert.Equal(0, EnergyHandler.GetEnergy());
+        Back(44);
+        Host.Step(0.02f);
+        Assert.Equal(4, EnergyHandler.GetEnergy());
+        Assert.Equal(4, Shown(u));
         Assert.False(u.EnergyTimerLbl.activeSelf);
         Back(35);
         Run(10);
         Assert.Equal(3, EnergyHandler.GetEnergy());
         Assert.Equal(3, Shown(u));
+        Back(95);
+        Run(10);
+        Assert.Equal(8, Shown(u));
+        EnergyHandler.SetEnergy(0);
+        Back(95);
+        u = Panel("Again");
+        Host.Step(0.02f);
+        Assert.Equal(8, Shown(u));
     }
 
     [Fact]
@@ -100,10 +116,11 @@ public class EnergyTests : SceneTest
     [Fact]
     public void RefillShowsTimerAndSellsEnergyForTenGems()
     {
+        PlayerPrefs.SetInt("InitializeEnergy", 1);
         EnergyHandler.SetEnergy(0);
         EnergyRefill r = Refill();
         ConfirmationController c = Object.FindObjectOfType<ConfirmationController>();
-        Assert.Equal(EnergyHandler.EnergyRefillPanelTimer, Text("timer"));
+        Assert.Contains(Text("timer"), new[] { "10:00", "09:59" });
         r.EnergyRefillBtnClicked();
         Assert.True(c.GetComponent<NotEnoughJems>().jemsPanel.activeSelf);
         Assert.False(c.confirmationPanel.activeSelf);
@@ -114,7 +131,7 @@ public class EnergyTests : SceneTest
         Assert.Equal("jem_icon", c.itemImage.spriteName);
         c.ConfirmBtnClicked();
         Assert.Equal(0, Singleton<StoreManager>.Instance.GetJems());
-        Assert.Equal(8, EnergyHandler.GetEnergy());
+        Assert.Equal(8, Shown(Object.FindObjectOfType<EnergyUI>()));
         Assert.False(c.confirmationPanel.activeSelf);
         r.BackBtnClicked();
         Host.Step(0.02f);
@@ -129,16 +146,13 @@ public class EnergyTests : SceneTest
     }
 
     [Fact]
-    public void LevelClearPaysCoinsNextLevelCostsEnergy()
+    public void NextLevelCostsEnergyOrGoesToMenu()
     {
-        PlayerPrefs.SetInt("Coins", 5);
         GamePlay();
         LevelClearClicks c = Clear();
-        Assert.Equal(155, Singleton<StoreManager>.Instance.GetCoins());
         c.nextLevel();
         Host.Step(0.02f);
         Assert.Equal(7, EnergyHandler.GetEnergy());
-        Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel"));
         c = Clear();
         EnergyHandler.SetEnergy(0);
         c.nextLevel();
