@@ -45,6 +45,8 @@ public class GunTests : SceneTest
         Assert.Null(GameObject.Find("bullet1"));
         Assert.NotNull(GameObject.Find("bullet0"));
         Assert.NotNull(GameObject.Find("GoldenBullet(Clone)"));
+        Host.Step(0.02f);
+        Assert.True(Time.timeScale < 1);
         Assert.Equal(1, Singleton<BasicScoreHandler>.Instance.headShoot);
         Run(10);
         Assert.True(GameObject.Find("Enemy").GetComponent<EnemyBehavior>().isDied);
@@ -67,7 +69,23 @@ public class GunTests : SceneTest
     [Fact]
     public void TutorialZoomsFiresThenStartsLevelOne()
     {
-        var r = Slider(MissionTests.Play(2));
+        GameScenes.Register();
+        PlayerPrefs.SetInt("selectedLevel", 2);
+        SliderValueReceiver r = null;
+        Load(() =>
+        {
+            GameScenes.MainCamera();
+            GameScenes.SoundHandler();
+            var l = Obj("UI Root").AddComponent<GamePlayClickListener>();
+            l.gun = Obj("Gun");
+            l.gun.AddComponent<GunHanddle>();
+            l.scope = Obj("scope");
+            r = Obj("slider").AddComponent<SliderValueReceiver>();
+            r.slider1 = r.gameObject.AddComponent<UISlider>();
+            r.scopee = l.scope;
+            r.crossHair = Obj("crossHair");
+            r.fpscInput = l.gun.AddComponent<FPSInputController>();
+        }, "Tutorial");
         r.handleSlider();
         Run(2.1f);
         Assert.True(r.scopee.activeSelf);
@@ -75,7 +93,9 @@ public class GunTests : SceneTest
         Assert.DoesNotContain("Fire", Played);
         Run(8);
         Assert.Contains("Fire", Played);
-        Run(30);
+        Run(5.8f);
+        Assert.Equal("Tutorial", Application.loadedLevelName);
+        Run(0.4f);
         Assert.Equal("GamePlay", Application.loadedLevelName);
         Assert.Equal("Level 1", Text("mainTitle"));
     }

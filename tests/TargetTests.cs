@@ -125,9 +125,6 @@ public class TargetTests : SceneTest
         Assert.True(m.activeSelf);
         Run(0.2f);
         Assert.False(m.activeSelf);
-        Run(3.1f);
-        Assert.NotNull(GameObject.Find("gameOverPanel(Clone)"));
-        Assert.Contains("missionFailed", Played);
     }
 
     [Fact]
@@ -151,6 +148,7 @@ public class TargetTests : SceneTest
             Run(1);
             Assert.True(Is(e, "canDie"));
             Run(3);
+            Assert.Equal("UI Root", GameObject.Find("gameOverPanel(Clone)").transform.parent.name);
             Assert.Equal("Market Watch", Text("failedText"));
         }
     }
