@@ -2,7 +2,6 @@
 public class GunModel
 {
     public int id;
-    public string name;
     public int clipSize;
 
     public int GetGunClipSize()
