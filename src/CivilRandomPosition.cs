@@ -17,9 +17,8 @@ public class CivilRandomPosition : MonoBehaviour {
     {
         yield return new WaitForSeconds(1);
         for (int a = 0; a < ReqCivils; a++) {
-            // Int Range excludes the max, so prefabs Civil1..Civil(civilsInStock-1) and spots
-            // 0..bornPos.Length-2 are picked.
-            Instantiate(Resources.Load("Civilions/Civil" + Random.Range(1, civilsInStock)), bornPos[Random.Range(0, bornPos.Length - 1)].transform.position, transform.rotation);
+            // Int Range excludes the max, so prefabs Civil1..Civil(civilsInStock-1) are picked.
+            Instantiate(Resources.Load("Civilions/Civil" + Random.Range(1, civilsInStock)), bornPos[Random.Range(0, bornPos.Length)].transform.position, transform.rotation);
 
         }
     }

@@ -80,10 +80,10 @@ public class CivillionAI : MonoBehaviour
 
     private void AssignNewPos()
     {
-        // Int Range excludes the max, so this draws 0..Length-2. A draw equal to pos is bumped by
+        // Int Range excludes the max, so this draws 0..Length-1. A draw equal to pos is bumped by
         // one with wraparound; for example, with 4 targets, pos 2 and a draw of 2, the result is
         // 3.
-        nextTarget = Random.Range(0, (target.Length -1));
+        nextTarget = Random.Range(0, target.Length);
         if (pos == nextTarget)
         {
             nextTarget++;

@@ -114,7 +114,7 @@ public class EnemyAI : MonoBehaviour
     void AssignHidingPos()
     {
         hiding = true;
-        hidingIndex = Random.Range(0, hidingTarget.Length - 1);
+        hidingIndex = Random.Range(0, hidingTarget.Length);
         nav.destination = hidingTarget[hidingIndex].transform.position;
         GetComponent<NavMeshAgent>().speed = 0.7f;
         nav.Resume();
@@ -124,7 +124,7 @@ public class EnemyAI : MonoBehaviour
 
     void AssignNewPos()
     {
-        nextTarget = Random.Range(0, target.Length - 1);
+        nextTarget = Random.Range(0, target.Length);
 
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);

@@ -32,8 +32,8 @@ public class EnemyRandomPosition : MonoBehaviour
             if (onGroundMoving)
             {
                 // Integer Random.Range excludes the max. With enimInStock 4 this loads Enem1 to
-                // Enem3, and the spawn point comes from index 0 to Length - 2.
-                GameObject enemy = (GameObject)Instantiate(Resources.Load("Enemies/Enem" + Random.Range(1, enimInStock)), bornPos[Random.Range(0, bornPos.Length - 1)].transform.position, transform.rotation);
+                // Enem3.
+                GameObject enemy = (GameObject)Instantiate(Resources.Load("Enemies/Enem" + Random.Range(1, enimInStock)), bornPos[Random.Range(0, bornPos.Length)].transform.position, transform.rotation);
                 // Only moving enemies get their NavMeshAgent and EnemyAI enabled. Static ones keep
                 // the prefab's settings.
                 enemy.GetComponent<EnemyBehavior>().canMove = true;
@@ -41,7 +41,7 @@ public class EnemyRandomPosition : MonoBehaviour
             }
             else if (!onGroundMoving)
             {
-                GameObject enemy = (GameObject)Instantiate(Resources.Load("Enemies/Enem" + Random.Range(1, enimInStock)), bornPos[Random.Range(0, bornPos.Length - 1)].transform.position, transform.rotation);
+                GameObject enemy = (GameObject)Instantiate(Resources.Load("Enemies/Enem" + Random.Range(1, enimInStock)), bornPos[Random.Range(0, bornPos.Length)].transform.position, transform.rotation);
                 enemy.GetComponent<EnemyBehavior>().canMove = false;
             }
         }

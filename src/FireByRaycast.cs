@@ -22,7 +22,7 @@ public class FireByRaycast : MonoBehaviour {
         if (Physics.Raycast(ray, out hit))
         {
             print("COLLIDER iS " + hit.transform.gameObject.name);
-            tag = hit.transform.gameObject.tag;
+            string tag = hit.transform.gameObject.tag;
             switch (tag)
             {
                 case "barel":

@@ -194,7 +194,7 @@ public class GamePlayClickListener : MonoBehaviour
                         // destination.
                         currentEnemy.transform.GetComponentInParent<EnemyAI>().cancelPreviousInvokes();
                         Transform[] tem = Singleton<GameController>.Instance.ref_missionOrganiser.currentLevelMeta.fakeHidingPOS;
-                        currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().destination = tem[UnityEngine.Random.Range(0, tem.Length - 1)].transform.position;
+                        currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().destination = tem[UnityEngine.Random.Range(0, tem.Length)].transform.position;
 
 
                         currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().speed = 0.7f;

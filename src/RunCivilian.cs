@@ -18,9 +18,8 @@ public class RunCivilian : MonoBehaviour {
 		startUpdate = false;
         nav = GetComponent<UnityEngine.AI.NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("CivillionTarget");
-		// Integer Random.Range excludes its max, so the last target is never picked here; no
-		// targets means an index error.
-		pos = UnityEngine.Random.Range(0,target.Length - 1);
+		// No targets means an index error.
+		pos = UnityEngine.Random.Range(0,target.Length);
 		s = target[pos].transform.position;
         
 		// The run starts at 33.5 seconds; Update checks for arrival from a second after that.
@@ -62,12 +61,13 @@ public class RunCivilian : MonoBehaviour {
 	{
 		canUpdate = true;
 		nav.Resume();
+		nav.speed = 0.17f;
 		nav.destination = target[nextTarget].transform.position;
 		Invoke("StartUpdate",2.0f);
 	}
 	private void AssignNewPos()
 	{
-		nextTarget = UnityEngine.Random.Range(0,target.Length - 1);
+		nextTarget = UnityEngine.Random.Range(0,target.Length);
 		// A repeat pick moves to the next index, wrapping: with 3 targets, pos 1 gives 2.
 		if(pos == nextTarget)
 		{

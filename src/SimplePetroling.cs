@@ -18,7 +18,7 @@ public class SimplePetroling : MonoBehaviour {
         nav = GetComponent<NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
         
-        pos = Random.Range(0, target.Length - 1);
+        pos = Random.Range(0, target.Length);
         s = target[pos].transform.position;
         print("StartingPos" + target[pos].name);
         transform.LookAt(s);
@@ -51,7 +51,7 @@ public class SimplePetroling : MonoBehaviour {
         Invoke("StartUpdate", 2.0f);
     }
     void AssignNewPos(){
-        nextTarget = Random.Range(0, target.Length - 1);
+        nextTarget = Random.Range(0, target.Length);
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);
         // A repeated pick steps to the next index, so the agent never targets the point it just

@@ -89,10 +89,11 @@ public class XAdvanceChaseandFire : MonoBehaviour
     {
         agent.speed = 0;
         agent.Stop(true);
-        // With the agent disabled, AgainRun, back2Target and changeDestination all do nothing, so
-        // the cycle stops for good.
+        // With the agent disabled, AgainRun, back2Target and changeDestination all do nothing, and
+        // a LocateLocation already scheduled is cancelled, so the cycle stops for good.
         agent.enabled = false;
         CancelInvoke("back2Target");
+        CancelInvoke("LocateLocation");
     }
     void AgainRun()
     {

@@ -98,10 +98,6 @@ public class golden_bullet_mover : MonoBehaviour
                 else if (target_object.transform.tag.Equals("Civil"))
                 {
                     RootObject.GetComponent<CivilBehavior>().CivilResponse(target_object.transform.gameObject, RootObject);
-                    if (Constants.isBloodOn())
-                    {
-                        Instantiate(blood_effect, target_point, Quaternion.identity);
-                    }
                     Debug.Log("CIVIL HIT");
                 }
             }

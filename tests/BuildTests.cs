@@ -77,8 +77,13 @@ public class BuildTests : SceneTest
         Aim(0, 10, Color.red);
         Aim(0, -10, Color.white);
         Aim(-10, 0, Color.green);
+        var console = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         a.SendMessage("OnClick");
-        Assert.Equal("Civil", a.tag);
+        System.Console.SetOut(console);
+        Assert.Contains("COLLIDER iS Civil", log.ToString());
+        Assert.Equal("Untagged", a.tag);
         Aim(10, 0, Color.red);
     }
 

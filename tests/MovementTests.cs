@@ -81,12 +81,13 @@ public class MovementTests : SceneTest
         Load(() =>
         {
             Walker<SimplePetroling>();
-            Marks("EnemyTarget", 2, 20);
+            Marks("EnemyTarget", 2, -2);
         });
         Run(1.1f);
         Assert.True(nav.isStopped && anim.GetBool("canWait"));
+        float first = nav.destination.z;
         Run(2f);
-        Assert.True(!nav.isStopped && nav.destination.z == 20);
+        Assert.True(!nav.isStopped && nav.destination.z == -first);
     }
 
     [Fact]
@@ -128,7 +129,7 @@ public class MovementTests : SceneTest
         {
             Walker<RunCivilian>();
             Obj("Enemy").AddComponent<EnemyBehavior>();
-            Marks("CivillionTarget", 1, 3);
+            Marks("CivillionTarget", 1, -1);
         });
         Run(33.4f);
         Assert.False(anim.GetBool("canRun"));
