@@ -13,7 +13,7 @@ public class BareelExplosion : UnityEngine.MonoBehaviour{
     IEnumerator spreadBlood(GameObject civil)
     {
         yield return new WaitForSeconds(3f);
-       GameObject s = (GameObject)Instantiate(bloodOnGround, civil.transform.position, civil.transform.rotation);
+        Instantiate(bloodOnGround, civil.transform.position, civil.transform.rotation);
         StopCoroutine("spreadBlood");
     }
 	// Use this for initialization

@@ -74,7 +74,7 @@ public class EnemyBehavior : MonoBehaviour
     public void EnemyResponse(GameObject enem, GameObject rotObj)
     {
         // A headshot is only logged. It goes through the same death path as any other hit.
-        if (enem.transform.gameObject.name.Equals("face"))
+        if (enem.name.Equals("face"))
         {
             Debug.Log("GREAT ITS A HED SHOOT");
         }
@@ -95,9 +95,9 @@ public class EnemyBehavior : MonoBehaviour
             Vector3 bloodpos = new Vector3(transform.position.x + 0.1f, transform.position.y, transform.position.z);
             if (animTimer == 2.591667f)
             {
-                GameObject b = (GameObject)Instantiate(bloodOnGroung, bloodpos, transform.rotation);
+                Instantiate(bloodOnGroung, bloodpos, transform.rotation);
             }
-            GameObject bc = (GameObject)Instantiate(bloodOnGroung, transform.position, transform.rotation);
+            Instantiate(bloodOnGroung, transform.position, transform.rotation);
         }
     }
 

@@ -13,7 +13,7 @@ public class EnergyRefill : MonoBehaviour {
 	void Start () {
 	if(GameObject.Find("RunTimePanelsShow") != null)
 	{
-		RuntimePanelShow = GameObject.Find("RunTimePanelsShow").gameObject;
+		RuntimePanelShow = GameObject.Find("RunTimePanelsShow");
 		confirmationPanelInstance = RuntimePanelShow.GetComponent<ConfirmationController>();
 
 		topBarInstance = GameObject.Find("TopBar").GetComponent<TopBar>();
@@ -45,7 +45,7 @@ public class EnergyRefill : MonoBehaviour {
 		}
 		else
 		{
-			GameObject.Find("RunTimePanelsShow").gameObject.GetComponent<NotEnoughJems>().InitializeJemsPanel();
+			GameObject.Find("RunTimePanelsShow").GetComponent<NotEnoughJems>().InitializeJemsPanel();
 			Debug.Log("buy coins or diamonds");
 		}
 	}

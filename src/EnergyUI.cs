@@ -165,9 +165,8 @@ public class EnergyUI : MonoBehaviour
 	{ 
 		// Seconds are counted from 08:00 UTC on 1 Jan 1970, not midnight; saved start times and
 		// this value share the same origin, so differences between them stay correct.
-		DateTime epochStart = new System.DateTime (1970, 1, 1, 8, 0, 0, System.DateTimeKind.Utc);
-		double cur_time = (System.DateTime.UtcNow - epochStart).TotalSeconds;
-		return cur_time;
+		DateTime epochStart = new DateTime (1970, 1, 1, 8, 0, 0, DateTimeKind.Utc);
+		return (DateTime.UtcNow - epochStart).TotalSeconds;
 	}
 
 	public void UpdateEnergyLevel ()
@@ -180,10 +179,10 @@ public class EnergyUI : MonoBehaviour
 		// Icons 0 to EnergyCounter-1 are shown and the rest hidden; EnergyLevelList needs at least
 		// TotalEnergyLife entries and energy must not exceed that.
 		for (int i = 1; i <= EnergyCounter; i++) {
-			EnergyLevelList [i - 1].gameObject.SetActive (true);
+			EnergyLevelList [i - 1].SetActive (true);
 		}
 		for (int i = EnergyCounter; i < TotalEnergyLife; i++) {
-			EnergyLevelList [i].gameObject.SetActive (false);
+			EnergyLevelList [i].SetActive (false);
 		}
 	}
 }

@@ -27,8 +27,7 @@ public class GamePlayClickListener : MonoBehaviour
 
     public int getEnemyCount()
     {
-        int temEn = 0;
-        return temEn;
+        return 0;
     }
 
 
@@ -137,7 +136,7 @@ public class GamePlayClickListener : MonoBehaviour
     {
         GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("btnClick");
         pausePanel = Instantiate(Resources.Load("GamePlayUI/pausePanel"), transform.position, transform.rotation) as GameObject;
-        pausePanel.transform.parent = this.gameObject.transform;
+        pausePanel.transform.parent = transform;
 
         pausePanel.transform.localScale = new Vector3(1f, 1f, 1f);
         // A time scale of zero also freezes every pending Invoke, so the delayed alerts wait while

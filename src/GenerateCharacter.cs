@@ -10,8 +10,8 @@ public class GenerateCharacter : MonoBehaviour {
         // entry.
         GameObject ePos = enemyPos[Random.Range(0, enemyPos.Length)];
         GameObject vPos = vipPos[Random.Range(0, vipPos.Length)];
-        GameObject e = Instantiate(enemy, ePos.transform.position, ePos.transform.rotation) as GameObject;
-        GameObject v = Instantiate(vip, vPos.transform.position, vPos.transform.rotation) as GameObject;
+        Instantiate(enemy, ePos.transform.position, ePos.transform.rotation);
+        Instantiate(vip, vPos.transform.position, vPos.transform.rotation);
     }
 	// Update is called once per frame
 	void Update () {

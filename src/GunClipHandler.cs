@@ -43,7 +43,7 @@ public class GunClipHandler : MonoBehaviour {
         // bulletBG needs at least maxClip_size_value entries too.
         for (int a = 0; a < maxClip_size_value; a++)
         {
-            bulletBG[a].gameObject.SetActive(true);
+            bulletBG[a].SetActive(true);
         }
     }
 
@@ -53,7 +53,7 @@ public class GunClipHandler : MonoBehaviour {
         // bulletClip must hold at least maxClip_size_value entries, or indexing throws.
         for (int a = 0; a < maxClip_size_value; a++)
         {
-            bulletClip[a].gameObject.SetActive(true);
+            bulletClip[a].SetActive(true);
         }
         // Refilling the count lets the next shot hide the last icon again.
         currentClipSize = maxClip_size_value;
@@ -65,7 +65,7 @@ public class GunClipHandler : MonoBehaviour {
         {
             // Hides the highest visible index, so icons vanish from the end of the row. The guard
             // keeps an empty clip at zero.
-            bulletClip[currentClipSize - 1].gameObject.SetActive(false);
+            bulletClip[currentClipSize - 1].SetActive(false);
             currentClipSize--;
 
         }
@@ -85,8 +85,8 @@ public class GunClipHandler : MonoBehaviour {
 
         for (int a = 0; a < clipSize ; a++)
         {
-                bulletClip[a].gameObject.SetActive(true);
-                Debug.Log("I AM THERE " + bulletClip[a].gameObject);
+                bulletClip[a].SetActive(true);
+                Debug.Log("I AM THERE " + bulletClip[a]);
         }
     }
 

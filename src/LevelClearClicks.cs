@@ -65,7 +65,7 @@ public class LevelClearClicks : MonoBehaviour
             // Headshots are read for the label and the total before restAllTemp runs. Moving the
             // reset earlier would drop them from the award.
             headShoots.text = Singleton<BasicScoreHandler>.Instance.headShoot.ToString();
-            total_score = System.Convert.ToInt32(currDescModel.most_wanted_score) + System.Convert.ToInt32(Singleton<BasicScoreHandler>.Instance.headShoot);
+            total_score = currDescModel.most_wanted_score + Singleton<BasicScoreHandler>.Instance.headShoot;
             Singleton<StoreManager>.Instance.AddCoins(total_score);
             Singleton<BasicScoreHandler>.Instance.restAllTemp();
             totalScore.text = total_score.ToString();
@@ -76,10 +76,10 @@ public class LevelClearClicks : MonoBehaviour
 
             int currentLevelIndex = GameController.Instance.getSelectedLevel();
             // Records the cleared level under its own key, set to 1 on every clear.
-            PlayerPrefs.SetInt("random_level_" + (currentLevelIndex), 1);
+            PlayerPrefs.SetInt("random_level_" + currentLevelIndex, 1);
 
             Debug.Log("CURRETN LEVEL IS" + Application.loadedLevel);
-            Debug.Log("V IS" + (currentLevelIndex));
+            Debug.Log("V IS" + currentLevelIndex);
 
         }
         else if (MissionController.Instance.selectedMission == 1)
@@ -97,7 +97,7 @@ public class LevelClearClicks : MonoBehaviour
                 missionReward.text = currDescModel.normal_score.ToString();
 
                 headShoots.text = Singleton<BasicScoreHandler>.Instance.headShoot.ToString();
-                total_score = System.Convert.ToInt32(currDescModel.normal_score) + System.Convert.ToInt32(Singleton<BasicScoreHandler>.Instance.headShoot);
+                total_score = currDescModel.normal_score + Singleton<BasicScoreHandler>.Instance.headShoot;
                 totalScore.text = total_score.ToString();
                 message.text = currDescModel.motivated_messages;
                 Singleton<StoreManager>.Instance.AddCoins(total_score);
@@ -110,7 +110,7 @@ public class LevelClearClicks : MonoBehaviour
                 missionReward.text = currDescModel.first_attempt_score.ToString();
 
                 headShoots.text = Singleton<BasicScoreHandler>.Instance.headShoot.ToString();
-                total_score = System.Convert.ToInt32(currDescModel.first_attempt_score) + System.Convert.ToInt32(Singleton<BasicScoreHandler>.Instance.headShoot);
+                total_score = currDescModel.first_attempt_score + Singleton<BasicScoreHandler>.Instance.headShoot;
                 totalScore.text = total_score.ToString();
                 message.text = currDescModel.motivated_messages;
                 Singleton<StoreManager>.Instance.AddCoins(total_score);

@@ -26,9 +26,9 @@ public class Magecican : MonoBehaviour {
         if (magecian.tag.Equals("IdleEnemy") && !golden_bullet_mover.is_golden_bullet)
         {
 
-            GameObject h = (GameObject)Instantiate(hideParticles, magecian.transform.position, magecian.transform.rotation);
+            Instantiate(hideParticles, magecian.transform.position, magecian.transform.rotation);
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("magic");
-            magecian.transform.gameObject.SetActive(false);
+            magecian.SetActive(false);
             // Hiding only reschedules appear, and appear only reschedules hide. If either guard
             // fails, the loop stops for good.
             Invoke("appear", 4f);
@@ -46,8 +46,8 @@ public class Magecican : MonoBehaviour {
             // Random.Range with int bounds excludes the maximum, so any entry of pos can be
             // picked. pos must not be empty.
             magecian.transform.position = pos[UnityEngine.Random.Range(0, pos.Length)].transform.position;
-            GameObject h = (GameObject)Instantiate(appearParticles, magecian.transform.position, magecian.transform.rotation);
-            magecian.transform.gameObject.SetActive(true);
+            Instantiate(appearParticles, magecian.transform.position, magecian.transform.rotation);
+            magecian.SetActive(true);
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("magic");
         }
     }
@@ -59,7 +59,7 @@ public class Magecican : MonoBehaviour {
             // Cancels the pending hide or appear. Retagging then makes later calls no-ops, so game
             // over starts only once.
             CancelInvoke();
-            magecian.transform.gameObject.SetActive(false);
+            magecian.SetActive(false);
             magecian.tag = "Untagged";
             StartCoroutine("GameOver");
         }
@@ -78,7 +78,7 @@ public class Magecican : MonoBehaviour {
     {
         yield return new WaitForSeconds(3);
         GameObject uI = GameObject.Find("UI Root");
-        GameObject gameOverPanel = (GameObject)Instantiate(Resources.Load("GamePlayUI/gameOverPanel")) as GameObject;
+        GameObject gameOverPanel = (GameObject)Instantiate(Resources.Load("GamePlayUI/gameOverPanel"));
         GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("missionFailed");
         // Setting the parent keeps the world transform, so the local position and scale are reset
         // afterwards.

@@ -31,7 +31,7 @@ public class PoliceTerrisPetroling : MonoBehaviour {
         muzzle.SetActive(true);
         // Shrinks the collider to the crouched height. canStand restores the standing size.
         b2.center = new Vector3(0, 2.06f, 0);
-        b2.size = new Vector3(1.77f, 4.14f, 1.46f); ;
+        b2.size = new Vector3(1.77f, 4.14f, 1.46f);
         // The int range excludes the upper bound, so hideTime is 1 to 3 and each phase lasts 3 to
         // 5 seconds.
         int hideTime = Random.Range(1, 4);

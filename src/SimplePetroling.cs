@@ -59,11 +59,11 @@ public class SimplePetroling : MonoBehaviour {
         // wraps any overflow to 0.
         if (pos == nextTarget) {
             nextTarget = nextTarget + 1;
-            nextTarget = nextTarget % (target.Length);
+            nextTarget = nextTarget % target.Length;
             pos = nextTarget;
             print("AfterInc" + target[pos].name);
 
-        } else if ((pos != nextTarget)) {
+        } else if (pos != nextTarget) {
             print("NormalNex" + target[pos].name);
             pos = nextTarget;
         }

@@ -56,8 +56,7 @@ public class SliderValueReceiver : MonoBehaviour {
 	public void OnSliderChangee()
 	{
 		// The slider is forced to full rather than read from input.
-		float d = 1f;
-		slider1.value = d;
+		slider1.value = 1f;
 		slider = slider1.value;
         fpscInput.IncreseSliderValue(slider);
         // The scope toggles only when the value crosses zero, so Zoom and the sound fire once per
@@ -66,14 +65,14 @@ public class SliderValueReceiver : MonoBehaviour {
         {
             scopee.SetActive(true);
             crossHair.SetActive(false);
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
         else if (slider == 0 && scopee.activeInHierarchy)
         {
             scopee.SetActive(false);
             crossHair.SetActive(true);
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
 	}
@@ -87,14 +86,14 @@ public class SliderValueReceiver : MonoBehaviour {
         {
             scopee.SetActive(true);
 			crossHair.SetActive(false);
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
         else if (slider == 0 && scopee.activeInHierarchy)
         {
             scopee.SetActive(false);
 			crossHair.SetActive(true);
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
 	}

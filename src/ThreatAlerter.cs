@@ -34,7 +34,7 @@ public class ThreatAlerter : MonoBehaviour
             string tag = hit.transform.gameObject.tag;
             // Checking the root's tag makes a hit on any child collider of an enemy count as
             // aiming at that enemy.
-            if (hit.transform.gameObject.name.Equals("face") || hit.transform.gameObject.transform.root.gameObject.tag.Equals("Enemy") || hit.transform.gameObject.transform.root.gameObject.tag.Equals("IdleEnemy"))
+            if (hit.transform.gameObject.name.Equals("face") || hit.transform.root.tag.Equals("Enemy") || hit.transform.root.tag.Equals("IdleEnemy"))
             {
                 print("Cross Hair Nmae" + hit.transform.gameObject.name);
                 canUpdateThreat = true;

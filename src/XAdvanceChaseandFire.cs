@@ -99,10 +99,9 @@ public class XAdvanceChaseandFire : MonoBehaviour
     {
         if (agent.enabled)
         {
-            Vector3 tempfakepos = fakepositionObjects[Random.Range(0, fakepositionObjects.Length)].transform.position;
             agent.speed = 15;
             agent.Resume();
-            agent.destination = tempfakepos;
+            agent.destination = fakepositionObjects[Random.Range(0, fakepositionObjects.Length)].transform.position;
             anim.SetBool("RunAgain", true);
             // Polls every second; within 5 units of the fake point, LocateLocation restarts the
             // whole loop one second later.

@@ -11,7 +11,7 @@ public class breifcaseExplosion : MonoBehaviour {
     IEnumerator spreadBlood(GameObject civil)
     {
         yield return new WaitForSeconds(3f);
-        GameObject s = (GameObject)Instantiate(bloodOnGround, civil.transform.position, civil.transform.rotation);
+        Instantiate(bloodOnGround, civil.transform.position, civil.transform.rotation);
         StopCoroutine("spreadBlood");
 
     }
@@ -21,7 +21,7 @@ public class breifcaseExplosion : MonoBehaviour {
 
         // The explosion effect spawns in place, and only the mesh is hidden, so the briefcase
         // object stays.
-        GameObject o = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+        Instantiate(explosion, transform.position, transform.rotation);
 
         gameObject.GetComponent<MeshRenderer>().enabled = false;
 

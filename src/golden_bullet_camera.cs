@@ -20,8 +20,8 @@ public class golden_bullet_camera : MonoBehaviour
     void Start()
     {
         // The target point and object come from the bullet mover on the root of this hierarchy.
-        bullet_target_point = gameObject.transform.root.gameObject.GetComponent<golden_bullet_mover>().target_point;
-        enemy_obj = gameObject.transform.root.gameObject.GetComponent<golden_bullet_mover>().target_object;
+        bullet_target_point = transform.root.GetComponent<golden_bullet_mover>().target_point;
+        enemy_obj = transform.root.GetComponent<golden_bullet_mover>().target_object;
         is_child = true;
 		GetComponent<Animation>() ["cam_follow_anim"].speed = 0.5f;
     }

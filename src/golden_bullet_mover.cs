@@ -78,26 +78,26 @@ public class golden_bullet_mover : MonoBehaviour
                 // CivilBehavior.
                 if (target_object.transform.name.Equals("IdleCivil"))
                 {
-                    RootObject.GetComponent<CivilBehavior>().IdlecivilResponse(target_object.transform.gameObject, RootObject);
+                    RootObject.GetComponent<CivilBehavior>().IdlecivilResponse(target_object, RootObject);
                     Debug.Log("CIVIL HIT");
                 }else if (target_object.transform.tag.Equals("IdleEnemy"))
                 {
-                    RootObject.GetComponent<EnemyBehavior>().pointingEnemyResponse(target_object.transform.gameObject, RootObject);
+                    RootObject.GetComponent<EnemyBehavior>().pointingEnemyResponse(target_object, RootObject);
                     Debug.Log("IDLE ENEMY HIT");
                 } else if (target_object.transform.tag.Equals("TerroristIncar") || target_object.transform.tag.Equals("TerroristCar"))
                 {
-                    RootObject.gameObject.GetComponent<stopMovement>().canHitCar();
+                    RootObject.GetComponent<stopMovement>().canHitCar();
                     Debug.Log("DRIVER IS  HIT");
                 }
                 else if(target_object.transform.tag.Equals("Enemy"))
                 {
                     print("************msg has been send*******");
-                    RootObject.GetComponent<EnemyBehavior>().EnemyResponse(target_object.transform.gameObject, RootObject);
+                    RootObject.GetComponent<EnemyBehavior>().EnemyResponse(target_object, RootObject);
                     Debug.Log("ENEMY HIT");
                 }
                 else if (target_object.transform.tag.Equals("Civil"))
                 {
-                    RootObject.GetComponent<CivilBehavior>().CivilResponse(target_object.transform.gameObject, RootObject);
+                    RootObject.GetComponent<CivilBehavior>().CivilResponse(target_object, RootObject);
                     Debug.Log("CIVIL HIT");
                 }
             }
