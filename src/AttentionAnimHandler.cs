@@ -14,10 +14,10 @@ public class AttentionAnimHandler : UnityEngine.MonoBehaviour
     {
         // Waits three seconds of scaled time, then slides in the alert panel on Cover_Parent.
         yield return new WaitForSeconds(3f);
-        GameObject an = GameObject.Find("Cover_Parent");
+        GameObject coverParent = GameObject.Find("Cover_Parent");
         Debug.Log("******************");
-        an.GetComponent<TweenPosition>().enabled = true;
-        an.GetComponent<TweenPosition>().Play(true);
+        coverParent.GetComponent<TweenPosition>().enabled = true;
+        coverParent.GetComponent<TweenPosition>().Play(true);
     }
 
     // Update is called once per frame

@@ -10,7 +10,7 @@ public class CivillionAI : MonoBehaviour
     #region MemberVariables
     public GameObject[] target;
     private NavMeshAgent nav;
-    private Vector3 s;
+    private Vector3 targetPos;
     private int pos;
     private bool canUpdate;
     private bool startUpdate;
@@ -25,9 +25,9 @@ public class CivillionAI : MonoBehaviour
         startUpdate = false;
         nav = GetComponent<NavMeshAgent>();
         pos = UnityEngine.Random.Range(0, target.Length);
-        s = target[pos].transform.position;
-        transform.LookAt(s);
-        nav.destination = s;
+        targetPos = target[pos].transform.position;
+        transform.LookAt(targetPos);
+        nav.destination = targetPos;
 
         // start Update
         Invoke("StartUpdate", 1);

@@ -5,13 +5,13 @@ public class DontDestroy : MonoBehaviour
 	/// <summary>
 	/// Static, so it persists across scene loads for the whole run.
 	/// </summary>
-	private static bool objCreated1 = false;
+	private static bool objCreated = false;
 
 	void Awake ()
 	{
-		if (!objCreated1) {
+		if (!objCreated) {
 			DontDestroyOnLoad (gameObject);
-			objCreated1 = true;
+			objCreated = true;
 		} else {
 			// Later copies are destroyed, leaving only the first instance alive.
 			Destroy (this.gameObject);

@@ -5,7 +5,7 @@ public class EnemyAI : MonoBehaviour
 {
     public GameObject[] target;
     public GameObject[] hidingTarget;
-    Vector3 s;
+    Vector3 targetPos;
     Vector3 hidingTargetPos;
     int pos = 0;
     int hidingIndex = 0;
@@ -32,16 +32,16 @@ public class EnemyAI : MonoBehaviour
         nav = GetComponent<NavMeshAgent>();
 
         // Integer Random.Range excludes the max, so pos is always a valid index. The last spot
-        // faces back to the previous one so that s never reads past the end.
+        // faces back to the previous one so that targetPos never reads past the end.
         pos = Random.Range(0, target.Length);
         print("POSITION IS" + pos);
         transform.position = target[pos].transform.position;
         if (pos >= target.Length - 1)
-            s = target[pos - 1].transform.position;
+            targetPos = target[pos - 1].transform.position;
         else
-            s = target[pos + 1].transform.position;
-        transform.LookAt(s);
-        nav.destination = s;
+            targetPos = target[pos + 1].transform.position;
+        transform.LookAt(targetPos);
+        nav.destination = targetPos;
 
 
 

@@ -16,11 +16,11 @@ public class EnemyBehavior : MonoBehaviour
     GameObject uI;
     int counter;
 
-    Animator animm;
+    Animator anim;
 
     private void Awake()
     {
-        animm = gameObject.GetComponent<Animator>();
+        anim = gameObject.GetComponent<Animator>();
     }
 
     void Start()
@@ -88,7 +88,7 @@ public class EnemyBehavior : MonoBehaviour
         {
             // This runs 2 s after canDie is set, so it reads the length of whatever state layer 0
             // is in at that moment.
-            float animTimer = animm.GetCurrentAnimatorStateInfo(0).length;
+            float animTimer = anim.GetCurrentAnimatorStateInfo(0).length;
             Debug.Log("Abc : " + animTimer);
             // A second splat, offset 0.1 on x, is added only when that length matches the value
             // below. The splat at the enemy's own position is added whenever blood is on.

@@ -192,8 +192,8 @@ public class GamePlayClickListener : MonoBehaviour
                         // Stops the enemy's queued AI behaviour so it cannot override the flee
                         // destination.
                         currentEnemy.transform.GetComponentInParent<EnemyAI>().cancelPreviousInvokes();
-                        Transform[] tem = Singleton<GameController>.Instance.ref_missionOrganiser.currentLevelMeta.fakeHidingPOS;
-                        currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().destination = tem[UnityEngine.Random.Range(0, tem.Length)].transform.position;
+                        Transform[] hidingSpots = Singleton<GameController>.Instance.ref_missionOrganiser.currentLevelMeta.fakeHidingPOS;
+                        currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().destination = hidingSpots[UnityEngine.Random.Range(0, hidingSpots.Length)].transform.position;
 
 
                         currentEnemy.GetComponentInParent<UnityEngine.AI.NavMeshAgent>().speed = 0.7f;

@@ -8,7 +8,7 @@ public class GunClipHandler : MonoBehaviour {
     int maxClip_size_value;
     int currentClipSize;
 
-    GameObject gPlayy;
+    GameObject gamePlay;
     // Use this for initialization
     void Start()
     {
@@ -81,7 +81,7 @@ public class GunClipHandler : MonoBehaviour {
     {
 
         yield return new WaitForSeconds(0.25f);
-        gPlayy.GetComponent<GamePlayClickListener>().counterBullet = 0;
+        gamePlay.GetComponent<GamePlayClickListener>().counterBullet = 0;
 
         for (int a = 0; a < clipSize ; a++)
         {

@@ -12,10 +12,10 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     NavMeshAgent agent;
     Animator anim;
 
-    BoxCollider b2;
+    BoxCollider boxCollider;
     public GameObject muzzle;
     void Start () {
-        b2 = (BoxCollider)GetComponent<Collider>();
+        boxCollider = (BoxCollider)GetComponent<Collider>();
         anim = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         positionObjects = GameObject.FindGameObjectsWithTag("TerrisPos");
@@ -30,8 +30,8 @@ public class PoliceTerrisPetroling : MonoBehaviour {
         anim.SetBool("CanHide", true);
         muzzle.SetActive(true);
         // Shrinks the collider to the crouched height. canStand restores the standing size.
-        b2.center = new Vector3(0, 2.06f, 0);
-        b2.size = new Vector3(1.77f, 4.14f, 1.46f);
+        boxCollider.center = new Vector3(0, 2.06f, 0);
+        boxCollider.size = new Vector3(1.77f, 4.14f, 1.46f);
         // The int range excludes the upper bound, so hideTime is 1 to 3 and each phase lasts 3 to
         // 5 seconds.
         int hideTime = Random.Range(1, 4);
@@ -41,8 +41,8 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     void canStand () {
         muzzle.SetActive(true);
         anim.SetBool("CanHide", false);
-        b2.center = new Vector3(0, 3.46f, 0);
-        b2.size = new Vector3(1.77f, 8.02f, 1.46f);
+        boxCollider.center = new Vector3(0, 3.46f, 0);
+        boxCollider.size = new Vector3(1.77f, 8.02f, 1.46f);
         anim.SetTrigger("canStandFire");
         int hideTime = Random.Range(1, 4);
         Invoke("canHide", hideTime + 2);

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RunCivilian : MonoBehaviour {
     private GameObject[] target;
     private UnityEngine.AI.NavMeshAgent nav;
-    private Vector3 s;
+    private Vector3 targetPos;
 	private int pos;
 	private bool canUpdate;
 	private bool startUpdate;
@@ -20,7 +20,7 @@ public class RunCivilian : MonoBehaviour {
         target = GameObject.FindGameObjectsWithTag("CivillionTarget");
 		// No targets means an index error.
 		pos = UnityEngine.Random.Range(0,target.Length);
-		s = target[pos].transform.position;
+		targetPos = target[pos].transform.position;
         
 		// The run starts at 33.5 seconds; Update checks for arrival from a second after that.
 		Invoke ("canRun", 33.5f);
@@ -32,8 +32,8 @@ public class RunCivilian : MonoBehaviour {
 		if(GameObject.Find("Enemy").GetComponent<EnemyBehavior>().isDied == false)
 		{
 		
-			transform.LookAt(s);
-	        nav.destination = s;
+			transform.LookAt(targetPos);
+	        nav.destination = targetPos;
 	        nav.speed = 0.17f;
 			anim.SetBool("canRun",true);
 			Invoke("StartUpdate",1.0f);

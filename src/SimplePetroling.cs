@@ -3,7 +3,7 @@ using UnityEngine.AI;
 public class SimplePetroling : MonoBehaviour {
     GameObject[] target;
     NavMeshAgent nav;
-    Vector3 s;
+    Vector3 targetPos;
     int pos;
     bool canUpdate;
     bool startUpdate;
@@ -19,10 +19,10 @@ public class SimplePetroling : MonoBehaviour {
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
         
         pos = Random.Range(0, target.Length);
-        s = target[pos].transform.position;
+        targetPos = target[pos].transform.position;
         print("StartingPos" + target[pos].name);
-        transform.LookAt(s);
-        nav.destination = s;
+        transform.LookAt(targetPos);
+        nav.destination = targetPos;
 
         // Gives the agent a second to get moving before arrival is checked.
         Invoke("StartUpdate", 1.0f);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class SliderValueReceiver : MonoBehaviour {
-	float slider;
+	float sliderValue;
 	float currentFOV;
     public UISlider slider1;
     public GunHanddle gunHanddle;
@@ -41,7 +41,7 @@ public class SliderValueReceiver : MonoBehaviour {
     void Start()
     {
         currentFOV = Camera.main.fieldOfView;
-        slider = 0f;
+        sliderValue = 0f;
     }
 
 	void FixedUpdate()
@@ -57,18 +57,18 @@ public class SliderValueReceiver : MonoBehaviour {
 	{
 		// The slider is forced to full rather than read from input.
 		slider1.value = 1f;
-		slider = slider1.value;
-        fpscInput.IncreseSliderValue(slider);
+		sliderValue = slider1.value;
+        fpscInput.IncreseSliderValue(sliderValue);
         // The scope toggles only when the value crosses zero, so Zoom and the sound fire once per
         // switch rather than on every change.
-        if (slider > 0 && !scopee.activeInHierarchy)
+        if (sliderValue > 0 && !scopee.activeInHierarchy)
         {
             scopee.SetActive(true);
             crossHair.SetActive(false);
             gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
-        else if (slider == 0 && scopee.activeInHierarchy)
+        else if (sliderValue == 0 && scopee.activeInHierarchy)
         {
             scopee.SetActive(false);
             crossHair.SetActive(true);
@@ -80,16 +80,16 @@ public class SliderValueReceiver : MonoBehaviour {
     public void OnSliderChange()
 	{
         // Same toggle as OnSliderChangee, but it uses the slider's current value.
-        slider = slider1.value;
-        fpscInput.IncreseSliderValue(slider);
-        if (slider > 0 && !scopee.activeInHierarchy)
+        sliderValue = slider1.value;
+        fpscInput.IncreseSliderValue(sliderValue);
+        if (sliderValue > 0 && !scopee.activeInHierarchy)
         {
             scopee.SetActive(true);
 			crossHair.SetActive(false);
             gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
-        else if (slider == 0 && scopee.activeInHierarchy)
+        else if (sliderValue == 0 && scopee.activeInHierarchy)
         {
             scopee.SetActive(false);
 			crossHair.SetActive(true);

@@ -13,7 +13,7 @@ public class XAdvanceChaseandFire : MonoBehaviour
     Animator anim;
     public GameObject muzzle;
     int randNum;
-    BoxCollider b2;
+    BoxCollider boxCollider;
 
     // Use this for initialization
     void Start()
@@ -23,7 +23,7 @@ public class XAdvanceChaseandFire : MonoBehaviour
     void LocateLocation()
     {
         // The cast throws unless this object's collider is a BoxCollider.
-        b2 = (BoxCollider)GetComponent<Collider>();
+        boxCollider = (BoxCollider)GetComponent<Collider>();
         anim = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         agent.speed = 15f;
@@ -59,19 +59,19 @@ public class XAdvanceChaseandFire : MonoBehaviour
         muzzle.SetActive(true);
         // Ducking shrinks the box so its top falls from about 7.47 units (3.46 + 8.02/2) to about
         // 4.13 (2.06 + 4.14/2).
-        b2.center = new Vector3(0, 2.06f, 0);
-        b2.size = new Vector3(1.77f, 4.14f, 1.46f);
-        // The integer maximum is exclusive, so tim is 1 to 3 and the enemy stays ducked 3 to 5
+        boxCollider.center = new Vector3(0, 2.06f, 0);
+        boxCollider.size = new Vector3(1.77f, 4.14f, 1.46f);
+        // The integer maximum is exclusive, so hideTime is 1 to 3 and the enemy stays ducked 3 to 5
         // seconds.
-        int tim = Random.Range(1, 4);
-        Invoke("canStand", tim + 2);
+        int hideTime = Random.Range(1, 4);
+        Invoke("canStand", hideTime + 2);
     }
     void canStand()
     {
         muzzle.SetActive(true);
         anim.SetBool("CanHide", false);
-        b2.center = new Vector3(0, 3.46f, 0);
-        b2.size = new Vector3(1.77f, 8.02f, 1.46f);
+        boxCollider.center = new Vector3(0, 3.46f, 0);
+        boxCollider.size = new Vector3(1.77f, 8.02f, 1.46f);
         anim.SetTrigger("canStandFire");
         canCelEverything();
     }
