@@ -54,15 +54,15 @@ public class EnergyUI : MonoBehaviour
 				int InitialTime = PlayerPrefs.GetInt ("InitialTimeInSeconds", 0);	
 				int curTime = Convert.ToInt32 (TimeInSeconds ());
 				// Elapsed seconds since the stored start time; with no stored time the default 0
-				// makes this the whole count, so TimeInMinutes / TimeOfEachEnergy is far above 8
-				// and energy refills fully.
+				// makes this the whole count, so TimeInMinutes / TimeOfEachEnergy is far above
+				// TotalEnergyLife and energy refills fully.
 				int DiffTime = curTime - InitialTime;
 				int TimeInMinutes = DiffTime / 60;
 				Debug.Log ("TimeInMinutes/TimeOfEachEnergy " + TimeInMinutes / TimeOfEachEnergy);
 				// Integer division gives whole energy units earned. Example: 150 seconds with
 				// TimeOfEachEnergy 1 gives 2 minutes, so energy is set to 2.
-				if (TimeInMinutes / TimeOfEachEnergy >= 8) {
-					EnergyHandler.SetEnergy (8);
+				if (TimeInMinutes / TimeOfEachEnergy >= TotalEnergyLife) {
+					EnergyHandler.SetEnergy (TotalEnergyLife);
 					// The start time is reset to now, so leftover seconds inside a partly earned
 					// unit are dropped and the next unit starts from zero.
 					PlayerPrefs.SetInt ("InitialTimeInSeconds", Convert.ToInt32 (TimeInSeconds ()));
@@ -124,8 +124,8 @@ public class EnergyUI : MonoBehaviour
 			Debug.Log ("TimeInMinutes " + TimeInMinutes);
 			// Energy is set to the earned count, not added to it, so any energy held before this
 			// check is replaced.
-			if (TimeInMinutes / TimeOfEachEnergy >= 8) {
-				EnergyHandler.SetEnergy (8);
+			if (TimeInMinutes / TimeOfEachEnergy >= TotalEnergyLife) {
+				EnergyHandler.SetEnergy (TotalEnergyLife);
 				PlayerPrefs.SetInt ("InitialTimeInSeconds", Convert.ToInt32 (TimeInSeconds ()));
 				PlusOrMinusEnergyLevel ();
 			} else if (TimeInMinutes / TimeOfEachEnergy == 7) {
