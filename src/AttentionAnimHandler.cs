@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class AttentionAnimHandler : UnityEngine.MonoBehaviour
+public class AttentionAnimHandler : MonoBehaviour
 {
     void Start()
     {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AttentionPanelText : UnityEngine.MonoBehaviour
+public class AttentionPanelText : MonoBehaviour
 {
     public UILabel mainTitle;
     public UILabel title;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class BareelExplosion : UnityEngine.MonoBehaviour{
+public class BareelExplosion : MonoBehaviour{
 
     public GameObject bloodOnGround;
 

@@ -347,7 +347,7 @@ public class GamePlayClickListener : MonoBehaviour
 
     public void RetryLevel()
     {
-        UnityEngine.Application.LoadLevel(Application.loadedLevel);
+        Application.LoadLevel(Application.loadedLevel);
     }
 
     public void Quit()
